@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
+using System.Collections.Specialized;
+
+namespace ZenroZa.Shared.Classes.ChangeTracking
+{
+    [Serializable]
+    public class TrackableObject : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+ 
+        protected void NotifyPropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+ 
+        protected void TrackChange(string propertyName, object oldValue, object newValue)
+        {
+            // propertyName must name a public property of the runtime type, or property is null
+            // and the next line throws.
+            PropertyInfo property = GetType().GetProperty(propertyName);
+            if (typeof(INotifyCollectionChanged).IsAssignableFrom(property.PropertyType))
+            {
+                INotifyCollectionChanged oldCollection = oldValue as INotifyCollectionChanged;
+                if (oldCollection != null)
+                {
+                    // Unhooking the old collection stops edits to a replaced list from still being
+                    // logged against this object.
+                    oldCollection.CollectionChanged -= collection_CollectionChanged;
+                }
+                INotifyCollectionChanged newCollection = newValue as INotifyCollectionChanged;
+                if (newCollection != null)
+                {
+                    newCollection.CollectionChanged += collection_CollectionChanged;
+                }
+            }
+ 
+            PropertyChange change = new PropertyChange{
+                Sender = this, Property = property, OldValue = oldValue, NewValue = newValue, 
+            };
+            ChangeTracker.TrackChange(change);
+        }
+        private void collection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            // The sender must be a generic collection; its first type argument picks the
+            // CollectionChange<T> to build, and a non-generic sender has none, so indexing throws.
+            Type type = sender.GetType().GetGenericArguments()[0];
+            Type changeType = typeof(CollectionChange<>);
+            Type genericChange = changeType.MakeGenericType(new Type[] { type });
+            IChange change = (IChange)Activator.CreateInstance(genericChange, new object[] { sender as System.Collections.ICollection, e });
+            ChangeTracker.TrackChange(change);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZenroZa.Shared.Classes.Extensions
+{
+    internal class ObservableCollectionExtensions
+    {
+        public ObservableCollectionExtensions()
+        {
+        }
+    }
+}
