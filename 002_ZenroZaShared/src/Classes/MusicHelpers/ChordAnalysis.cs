@@ -64,7 +64,7 @@ namespace ZenroZa.Shared.Classes.MusicHelpers
 
             if(MaxKey == null) return "A";
 
-            return MaxKey.KeyName.ToUpper();
+            return char.ToUpper(MaxKey.KeyName[0]) + MaxKey.KeyName.Substring(1);
         }
 
         public static string GetKey(string song)
