@@ -260,8 +260,8 @@ namespace ZenroZa.Shared.Classes.Conversion
                             // Builds a chord line whose chords sit over the index they take in the
                             // lyric once the bracket text is stripped. m.Index minus the bracket
                             // characters already removed gives that index. A gap of at least one
-                            // space keeps adjacent chords as separate words.
-                            chords += string.Empty.PadLeft(Math.Max(1, m.Index - chordlength - chords.Length)) + m.Groups[1].Value;
+                            // space keeps adjacent chords as separate words; the first chord needs none.
+                            chords += string.Empty.PadLeft(Math.Max(chords.Length == 0 ? 0 : 1, m.Index - chordlength - chords.Length)) + m.Groups[1].Value;
                             chordlength += m.Length;
                             return string.Empty;
                         });
