@@ -25,7 +25,7 @@ namespace ZenroZa.Shared.Tests
                 "D      G\n" +
                 "how sweet\r\n" +
                 "%Repeat%\n" +
-                "|-----3-----|\n" +
+                "e|-----3-----|\n" +
                 "\n" +
                 "Chorus\n" +
                 "   C    G\n" +

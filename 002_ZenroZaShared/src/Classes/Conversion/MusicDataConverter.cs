@@ -612,10 +612,10 @@ namespace ZenroZa.Shared.Classes.Conversion
                 {
                     if (line.Lyrics != null)
                     {
-                        if (line.Lyrics.TrimStart().StartsWith("-") || line.Lyrics.TrimStart().StartsWith("|"))
+                        if (Regex.IsMatch(line.Lyrics, @"^\s*([A-Ga-g]\||[-|])"))
                         {
                             // Clears tab-style lines such as "e|---" or "---|", where the first
-                            // word both starts and ends with '-' or '|'.
+                            // word, after any string name, both starts and ends with '-' or '|'.
                             if (line.Lyrics.Split(' ').FirstOrDefault().EndsWith("-") || line.Lyrics.Split(' ').FirstOrDefault().EndsWith("|"))
                             {
                                 line.Lyrics = string.Empty;
