@@ -78,7 +78,7 @@ namespace ZenroZa.Shared.Tests
             var song = MusicDataConverter.ImportSong(text);
 
             Assert.Equal(new[] { 10, 10, 2, 1 }, song.Sections.Select(s => s.Lines.Count));
-            Assert.Equal(new[] { "Chorus 1", "Chorus 2", "Chorus 3", "Intro" }, song.Sections.Select(s => s.HeaderDisplayString));
+            Assert.Equal(new[] { "PreChorus 1", "PreChorus 2", "PreChorus 3", "Intro" }, song.Sections.Select(s => s.HeaderDisplayString));
         }
     }
 }

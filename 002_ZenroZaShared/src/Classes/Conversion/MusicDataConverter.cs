@@ -688,20 +688,20 @@ namespace ZenroZa.Shared.Classes.Conversion
         {
             string line = lyrics.ToLowerInvariant();
 
-            // The order of the checks matters. A line such as "pre-chorus" contains "chorus" and
-            // returns Chorus before the PreChorus check is reached.
+            // The order of the checks matters. A line such as "pre-chorus" contains "chorus", so
+            // PreChorus is checked before Chorus.
             if (line.Contains(SectionHeaderOption.Bridge.ToString().ToLowerInvariant()))
                 return SectionHeaderOption.Bridge;
+
+            if (line.Contains(SectionHeaderOption.PreChorus.ToString().ToLowerInvariant()) ||
+                line.Contains("Pre-Chorus".ToLowerInvariant()))
+                return SectionHeaderOption.PreChorus;
 
             if (line.Contains(SectionHeaderOption.Chorus.ToString().ToLowerInvariant()))
                 return SectionHeaderOption.Chorus;
 
             if (line.Contains(SectionHeaderOption.Intro.ToString().ToLowerInvariant()))
                 return SectionHeaderOption.Intro;
-
-            if (line.Contains(SectionHeaderOption.PreChorus.ToString().ToLowerInvariant()) ||
-                line.Contains("Pre-Chorus".ToLowerInvariant()))
-                return SectionHeaderOption.PreChorus;
 
             if (line.Contains(SectionHeaderOption.Tag.ToString().ToLowerInvariant()))
                 return SectionHeaderOption.Tag;
