@@ -43,7 +43,7 @@ namespace ZenroZa.Shared.Tests
         public void ImportSong_ReadsChordPro()
         {
             var song = MusicDataConverter.ImportSong(
-                "{title:Blessed Be}\n{t:Your Name}\n{s:Someone}\n{c:Public domain}\n\n" +
+                "{title: Blessed Be}\n{t:Your Name}\n{s: Someone }\n{c:Public domain}\n\n" +
                 "[D]Blessed be your [A]name, in the [Bm]land\n" +
                 "[G][D/F#]Blessed be your name\n");
 

@@ -234,12 +234,14 @@ namespace ZenroZa.Shared.Classes.Conversion
                 m => 
                 {
                     // Tags are keyed by the lowercased first letter of their name, so {title:} and
-                    // {t:} share the key "t". Repeated keys are joined with ", ".
+                    // {t:} share the key "t". Values lose the spaces around them, and repeated keys
+                    // are joined with ", ".
                     string k = m.Groups[1].Value[0].ToString().ToLower();
+                    string v = m.Groups[2].Value.Trim();
                     if (tags.ContainsKey(k))
-                        tags[k] += ", " + m.Groups[2].Value;
+                        tags[k] += ", " + v;
                     else
-                        tags.Add(k, m.Groups[2].Value);
+                        tags.Add(k, v);
                     return string.Empty;
                 });
 
