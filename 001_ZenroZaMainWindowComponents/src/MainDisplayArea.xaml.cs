@@ -233,7 +233,12 @@ namespace ZenroZa.MainWindowComponents {
 
 			if (currentPresentation != null) {
 				if (!preload) {
-					currentPresentation.Show();
+					if (show) {
+						currentPresentation.Show();
+					}
+					else {
+						currentPresentation.Hide();
+					}
 				}
 			}
 			else //If it doesn't exist, then just create a new instance of it
