@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 using ZenroZa.Shared.Classes.ChangeTracking;
 using ZenroZa.Shared.Classes.SongObject;
@@ -42,6 +44,10 @@ namespace ZenroZa.Shared.Tests
             Assert.Null(line.Parent);
             Assert.Equal(-1, line.Index);
             Assert.Same(verse.Lines[0], song.GetParent(verse.Lines[0].Chords[1]));
+
+            verse.AddLine("how sweet");
+            verse.Lines[0].Move(verse);
+            Assert.Equal(new[] { "how sweet", "Amazing grace" }, verse.Lines.Select(l => l.Lyrics));
         }
 
         [Fact]
@@ -62,6 +68,13 @@ namespace ZenroZa.Shared.Tests
             verse.Lines[1].CombineWithPrevious();
             Assert.Equal("Amazing gracehow sweet", verse.Lines.Single().Lyrics);
             Assert.Equal("G@0 C@8", ImportTests.Chords(verse.Lines[0]));
+
+            verse.InsertLine(0).CombineWithNext();
+            Assert.Equal("G@0 C@8", ImportTests.Chords(verse.Lines.Single()));
+
+            verse.Lines[0].SplitLine(4, "ing ");
+            Assert.Equal(new[] { "Amaz", "gracehow sweet" }, verse.Lines.Select(l => l.Lyrics));
+            Assert.Equal("C@0", ImportTests.Chords(verse.Lines[1]));
         }
 
         [Fact]
@@ -125,6 +138,14 @@ namespace ZenroZa.Shared.Tests
                 ChangeTracker.Undo();
                 Assert.Equal("G", song.OriginalKey);
                 Assert.Equal("Untracked", song.SongName);
+
+                ChangeTracker.AddRestorePoint();
+                verse.Lines.Clear();
+                ChangeTracker.AddRestorePoint();
+                ChangeTracker.Undo();
+                Assert.Equal(new[] { "Amazing grace", "how sweet", "new line" }, verse.Lines.Select(l => l.Lyrics));
+                ChangeTracker.Redo();
+                Assert.Empty(verse.Lines);
             }
             finally
             {
@@ -151,10 +172,21 @@ namespace ZenroZa.Shared.Tests
             song.OrderChordsByPosition();
             Assert.Equal("G@0 D@4 C@8", ImportTests.Chords(song.Sections[0].Lines[0]));
             Assert.False(stored.IsEqualTo(song));
+            Assert.Same(song.Sections[0].Lines[0], song.Sections[0].Lines[0].AddChord("A", 2).Parent);
+
+            song.PropertyChanged += Song_PropertyChanged;
+            var binary = new MemoryStream();
+            new BinaryFormatter().Serialize(binary, song);
+            binary.Position = 0;
+            Assert.True(((SongEditObject)new BinaryFormatter().Deserialize(binary)).IsEqualTo(song));
 
             var fromSong = SongEditObject.FromSong(new Song { SongName = "Grace", OriginalKey = "G", CCLI = 22025 });
             Assert.Equal(22025, fromSong.CCLI);
             Assert.Empty(fromSong.Sections);
+        }
+
+        private void Song_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
         }
     }
 }

@@ -13,10 +13,11 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
     {
         #region Constructors
 
-        public CollectionChange(ICollection collection, System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
+        public CollectionChange(ICollection collection, System.Collections.Specialized.NotifyCollectionChangedEventArgs args, IList itemsBefore = null)
         {
             Collection = collection as ObservableCollection<T>;
             Args = args;
+            ItemsBefore = itemsBefore;
         }
 
         #endregion Constructors
@@ -26,6 +27,8 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
         private ObservableCollection<T> Collection { get; set; }
 
         private System.Collections.Specialized.NotifyCollectionChangedEventArgs Args { get; set; }
+
+        private IList ItemsBefore { get; set; }
 
         #endregion Properties
 
@@ -66,9 +69,9 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
         {
             if (Args.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset)
             {
-                // Restoring a reset needs OldItems; the list's own Reset event carries none, so
-                // this only works when the event was built with them.
-                foreach (T item in Args.OldItems)
+                // The list's own Reset event carries no OldItems, so the items it held before the
+                // reset are put back instead.
+                foreach (T item in Args.OldItems ?? ItemsBefore)
                     Collection.Add(item);
                 return;
             }

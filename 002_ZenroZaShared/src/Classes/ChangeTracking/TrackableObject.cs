@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Collections.Specialized;
@@ -8,7 +10,19 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
     [Serializable]
     public class TrackableObject : INotifyPropertyChanged
     {
+        // Listeners such as views are not part of the object's data, so they are not serialized.
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
+
+        // What each tracked collection held after its last change. A Reset event carries no old
+        // items, so these are what undoing a Clear puts back.
+        [NonSerialized]
+        private Dictionary<object, ArrayList> collectionItems;
+
+        private Dictionary<object, ArrayList> CollectionItems
+        {
+            get { return collectionItems ?? (collectionItems = new Dictionary<object, ArrayList>()); }
+        }
  
         protected void NotifyPropertyChanged(string propertyName)
         {
@@ -31,11 +45,13 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
                     // Unhooking the old collection stops edits to a replaced list from still being
                     // logged against this object.
                     oldCollection.CollectionChanged -= collection_CollectionChanged;
+                    CollectionItems.Remove(oldCollection);
                 }
                 INotifyCollectionChanged newCollection = newValue as INotifyCollectionChanged;
                 if (newCollection != null)
                 {
                     newCollection.CollectionChanged += collection_CollectionChanged;
+                    CollectionItems[newCollection] = new ArrayList((ICollection)newCollection);
                 }
             }
  
@@ -51,7 +67,10 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
             Type type = sender.GetType().GetGenericArguments()[0];
             Type changeType = typeof(CollectionChange<>);
             Type genericChange = changeType.MakeGenericType(new Type[] { type });
-            IChange change = (IChange)Activator.CreateInstance(genericChange, new object[] { sender as System.Collections.ICollection, e });
+            ArrayList itemsBefore;
+            CollectionItems.TryGetValue(sender, out itemsBefore);
+            CollectionItems[sender] = new ArrayList((ICollection)sender);
+            IChange change = (IChange)Activator.CreateInstance(genericChange, new object[] { sender as System.Collections.ICollection, e, itemsBefore });
             ChangeTracker.TrackChange(change);
         }
     }

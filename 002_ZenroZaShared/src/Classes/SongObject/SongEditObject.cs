@@ -280,6 +280,13 @@ namespace ZenroZa.Shared.Classes.SongObject
                 if (value != chords)
                 {
                     TrackChange("Chords", chords, value);
+                    // A replacing collection takes over the handler that keeps each chord's Parent.
+                    if (chords != null)
+                    {
+                        chords.CollectionChanged -= Chords_CollectionChanged;
+                        if (value != null)
+                            value.CollectionChanged += Chords_CollectionChanged;
+                    }
                     chords = value;
                     NotifyPropertyChanged("Chords");
                 }
@@ -372,7 +379,7 @@ namespace ZenroZa.Shared.Classes.SongObject
 
             foreach (var chord in nextLine.Chords)
             {
-                AddChord(chord.Value, chord.Position + Lyrics.Length);
+                AddChord(chord.Value, chord.Position + (Lyrics ?? string.Empty).Length);
             }
 
             Lyrics += nextLine.Lyrics;
@@ -392,7 +399,7 @@ namespace ZenroZa.Shared.Classes.SongObject
 
             foreach (var chord in Chords)
             {
-                chord.Position += previous.Lyrics.Length;
+                chord.Position += (previous.Lyrics ?? string.Empty).Length;
             }
 
             foreach (var chord in previous.Chords)
@@ -420,14 +427,14 @@ namespace ZenroZa.Shared.Classes.SongObject
         }
 
         /// <summary>
-        /// Without an index the line is appended. The target index is computed before the line is
-        /// removed from its current section.
+        /// Without an index the line is appended. The target index is computed after the line is
+        /// removed from its current section, so a line moved to the end of its own section lands there.
         /// </summary>
         public void Move(SongSection to, int? moveToIndex = null)
         {
+            Parent.Lines.Remove(this);
             int newIndex = moveToIndex.HasValue ? moveToIndex.Value : to.Lines.Count;
 
-            Parent.Lines.Remove(this);
             to.Lines.Insert(newIndex, this);
         }
 
@@ -458,9 +465,10 @@ namespace ZenroZa.Shared.Classes.SongObject
             }
             foreach (var chord in Chords)
             {
-                // Remaining chords are re-based to the new line start. With the caret at 5, a
-                // chord at 7 becomes 2, and results are clamped so none goes below 0.
-                chord.Position = Math.Max(0, chord.Position - caretIndex);
+                // Remaining chords are re-based to the new line start, past any removed selection.
+                // With the caret at 5 and nothing selected, a chord at 7 becomes 2, and results are
+                // clamped so none goes below 0.
+                chord.Position = Math.Max(0, chord.Position - caretIndex - selectedText.Length);
             }
         }
 
