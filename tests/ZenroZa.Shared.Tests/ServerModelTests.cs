@@ -107,6 +107,7 @@ namespace ZenroZa.Shared.Tests
             Assert.Equal(new[] { "EmailAddress is required.", "GroupName is required." }, results.Select(r => r.ErrorMessage).OrderBy(m => m));
 
             Assert.Equal("GroupName=My%20Group&MachineID=m1", new MachineAndGroup { GroupName = "My Group", MachineID = "m1" }.GetQueryString());
+            Assert.Equal("GroupName=Tom%20%26%20Jerry&MachineID=m%3D1", new MachineAndGroup { GroupName = "Tom & Jerry", MachineID = "m=1" }.GetQueryString());
         }
     }
 }

@@ -9,7 +9,7 @@ namespace ZenroZa.Shared.Classes.Extensions
         {
             var properties = from p in obj.GetType().GetProperties()
                              where p.GetValue(obj, null) != null
-                             select p.Name.Replace("_","-") + "=" + Uri.EscapeUriString(p.GetValue(obj, null).ToString());
+                             select p.Name.Replace("_","-") + "=" + Uri.EscapeDataString(p.GetValue(obj, null).ToString());
 
             return String.Join("&", properties.ToArray());
         }
