@@ -475,7 +475,7 @@ namespace ZenroZa.Shared.Classes.Conversion
             }
             else
             {
-                for (int j = 0; j < lyrics.Length; j++)
+                for (int j = 0; j <= lyrics.Length; j++)
                 {
                     double width = MeasureTextHelper.MeasureText(lyrics.Substring(0, j), fontFamilyToMeasure, fontSizeToMeasure);
                     measurements.Add(width);

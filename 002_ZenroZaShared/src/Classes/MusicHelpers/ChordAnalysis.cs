@@ -167,7 +167,7 @@ namespace ZenroZa.Shared.Classes.MusicHelpers
 
                 if (first)
                 {
-                    if (chordWithoutMaj == KeyName || chordWithoutMaj == RelativeMinor)
+                    if (chordWithoutMaj.Equals(KeyName, StringComparison.OrdinalIgnoreCase) || chordWithoutMaj.Equals(RelativeMinor + "m", StringComparison.OrdinalIgnoreCase))
                     {
                         score *= 2;
                     }
