@@ -1,72 +1,38 @@
-namespace Microsoft.Linq.Translations {
-	using System;
-	using System.Collections.Concurrent;
-	using System.Dynamic;
-	using System.Linq.Expressions;
-	using System.Reflection;
-    using System.Runtime.CompilerServices;
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using System.Reflection;
 
-	/// <summary>
-	/// Pairs an expression tree with its compiled delegate. BoxedGet exposes the tree without its
-	/// generic types.
-	/// </summary>
-	public abstract class CompiledExpression {
-		protected CompiledExpression() {}
+namespace Microsoft.Linq.Translations
+{
+    public class TranslationMap : Dictionary<MemberInfo, CompiledExpression>
+    {
+        internal static TranslationMap defaultMap = new TranslationMap();
 
-        internal abstract LambdaExpression BoxedGet { get; }
-	}
-
-	public sealed class CompiledExpression<T, TResult> : CompiledExpression {
-		readonly Func<T, TResult> function;
-		readonly Expression<Func<T, TResult>> expression;
-
-		public CompiledExpression() { }
-		/// <summary>
-		/// Compiled once here, so each Evaluate call just invokes the delegate.
-		/// </summary>
-		public CompiledExpression(Expression<Func<T, TResult>> expression) {
-			this.expression = expression;
-			this.function = expression.Compile();
-		}
-
-		internal override LambdaExpression BoxedGet { get { return expression; } }
-
-		public TResult Evaluate(T instance) {
-			return this.function(instance);
-		}
-	}
-
-	/*
-	 * Classes for the default mapping for connecting methods with default translations.
-	 */
-	public static class DefaultTranslationOf<T> {
-        /// <summary>
-        /// Looks up the translation registered for the given member in the default map and runs it
-        /// against the instance.
-        /// </summary>
-        public static TResult Evaluate<TResult>(T instance, MethodBase method) {
-            var translation = TranslationMap.defaultMap.Get<T,TResult>(method);
-            return translation.Evaluate(instance);
+        public void Add<T, TResult>(Expression<Func<T, TResult>> property, CompiledExpression<T, TResult> compiledExpression)
+        {
+            // Only a direct member access works as the key, such as g => g.Name; any other body
+            // fails the MemberExpression cast with InvalidCastException.
+            this.Add(((MemberExpression)property.Body).Member, compiledExpression);
         }
-		public static CompiledExpression<T, TResult> Property<TResult>(Expression<Func<T, TResult>> property, Expression<Func<T, TResult>> expression) {
-			return TranslationMap.defaultMap.Add(property, expression);
-		}
-		public static IncompletePropertyTranslation<TResult> Property<TResult>(Expression<Func<T, TResult>> property) {
-			return new IncompletePropertyTranslation<TResult>(property);
-		}
-		/// <summary>
-		/// Holds the property until Is supplies its expression, allowing Property(p =&gt; p.X).Is(p
-		/// =&gt; ...) registration.
-		/// </summary>
-		public class IncompletePropertyTranslation<TResult> {
-			readonly Expression<Func<T, TResult>> property;
 
-			internal IncompletePropertyTranslation(Expression<Func<T, TResult>> property) {
-				this.property = property;
-			}
-			public CompiledExpression<T, TResult> Is(Expression<Func<T, TResult>> expression) {
-				return DefaultTranslationOf<T>.Property(this.property, expression);
-			}
-		}
-	}
+        public CompiledExpression<T, TResult> Add<T, TResult>(Expression<Func<T, TResult>> property, Expression<Func<T, TResult>> expression)
+        {
+            CompiledExpression<T, TResult> cr = new CompiledExpression<T, TResult>(expression);
+            this.Add(property, cr);
+            return cr;
+        }
+
+        /// <summary>
+        /// Resolves a getter back to its property by stripping "get_", so get_IsActive finds
+        /// IsActive. Throws KeyNotFoundException if no translation was registered for it.
+        /// </summary>
+        public CompiledExpression<T, TResult> Get<T, TResult>(MethodBase method)
+        {
+            var property = method.DeclaringType.GetProperty(method.Name.Replace("get_", string.Empty));
+            return this[property] as CompiledExpression<T, TResult>;
+        }
+
+
+    }
 }
