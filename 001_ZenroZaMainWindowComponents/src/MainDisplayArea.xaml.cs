@@ -134,9 +134,9 @@ namespace ZenroZa.MainWindowComponents {
 						result = newImage;
 					}
 					else if (playlistItem.MediaItem.Type == MediaItem.MediaType.PowerPoint) {
-						var newVideo = new PresenterView(playlistItem, IsLive);
-						AddPresenter(newVideo);
-						result = newVideo;
+						var newPresenterView = new PresenterView(playlistItem, IsLive);
+						AddPresenter(newPresenterView);
+						result = newPresenterView;
 					}
 				}
 			}

@@ -46,12 +46,12 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
 
                 // With points 3 and 7 and current 3, changes 3 to 6 are reapplied in recorded
                 // order.
-                List<IChange> reverseHistory = history
+                List<IChange> redoHistory = history
                     .Skip(currentRestorePoint)
                     .Take(redoToPoint - currentRestorePoint)
                     .ToList();
 
-                foreach (IChange change in reverseHistory)
+                foreach (IChange change in redoHistory)
                 {
                     change.Redo();
                 }

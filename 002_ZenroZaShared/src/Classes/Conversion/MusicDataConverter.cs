@@ -64,17 +64,17 @@ namespace ZenroZa.Shared.Classes.Conversion
                             // offset, so the measured line is padded far enough to reach every
                             // chord.
                             double maxRequired = line.Chords.Count == 0 ? 0.0 : line.Chords.Max(c => c.Position);
-                            List<double> s = LineMeasurements(line.Lyrics, maxRequired);
+                            List<double> widths = LineMeasurements(line.Lyrics, maxRequired);
 
                             foreach (ChordData chordData in line.Chords)
                             {
                                 // Takes the last character boundary at or before the chord offset,
                                 // so a chord snaps left to a character index. A negative offset is
                                 // clamped to 0, and index 0 always measures 0.
-                                double pos = s.Last(m => m <= Math.Max(0, chordData.Position));
+                                double pos = widths.Last(m => m <= Math.Max(0, chordData.Position));
                                 // IndexOf returns the first equal width. If adjacent prefixes
                                 // measure the same, the chord goes on the earlier index.
-                                int position = s.IndexOf(pos);
+                                int position = widths.IndexOf(pos);
 
                                 sl.AddChord(chordData.ChordValue, position);
                             }
@@ -201,8 +201,8 @@ namespace ZenroZa.Shared.Classes.Conversion
 
             // The key is found from every chord value in song order before TidyUp runs, so chords
             // that TidyUp later drops still count.
-            List<string> mold = song.Sections.SelectMany(s => s.Lines).SelectMany(l => l.Chords).Select(c => c.Value).ToList();
-            song.OriginalKey = ChordAnalysis.FindKey(mold);
+            List<string> chordValues = song.Sections.SelectMany(s => s.Lines).SelectMany(l => l.Chords).Select(c => c.Value).ToList();
+            song.OriginalKey = ChordAnalysis.FindKey(chordValues);
 
             TidyUp(song);
 
@@ -290,7 +290,7 @@ namespace ZenroZa.Shared.Classes.Conversion
         /// Matches one chord word such as C#m7, Bbmaj7, Fis, Dsus4 or G/B. Anchors make it match
         /// the whole word only.
         /// </summary>
-        internal static Regex chordLine = new Regex(@"^[A-H](b|♭|#|♯|is|s|es)?((m(aj)?|M|aug|dim|add|sus|o)?([2-7]|9|13)?)?(\/[A-H](b|♭|#|♯|is|s|es)?)?$");
+        internal static Regex chordWord = new Regex(@"^[A-H](b|♭|#|♯|is|s|es)?((m(aj)?|M|aug|dim|add|sus|o)?([2-7]|9|13)?)?(\/[A-H](b|♭|#|♯|is|s|es)?)?$");
         public static bool IsChordLine(this string line)
         {
             bool retVal = false;
@@ -306,7 +306,7 @@ namespace ZenroZa.Shared.Classes.Conversion
                 List<string> split = GetChordWords(line);
                 if (split.Count != 0)
                 {
-                    if (split.All(s => chordLine.IsMatch(s)))
+                    if (split.All(s => chordWord.IsMatch(s)))
                     {
                         retVal = true;
                     }
@@ -397,9 +397,9 @@ namespace ZenroZa.Shared.Classes.Conversion
                 char letter = letters.ElementAt(i);
                 if (predicate.Invoke(letter))
                 {
-                    string b = string.Join(string.Empty, line.Skip(i + 1));
-                    result.Add(b);
-                    line = line.Remove(line.Length - b.Length - 1);
+                    string part = string.Join(string.Empty, line.Skip(i + 1));
+                    result.Add(part);
+                    line = line.Remove(line.Length - part.Length - 1);
                 }
             }
 
@@ -590,9 +590,9 @@ namespace ZenroZa.Shared.Classes.Conversion
             // Inserting each item at the same index pushes the earlier ones down. Reversing first
             // keeps the original order.
             newSections.Reverse();
-            foreach (SongSection sectionx in newSections)
+            foreach (SongSection newSection in newSections)
             {
-                song.Sections.Insert(index, sectionx);
+                song.Sections.Insert(index, newSection);
             }
             song.Sections.Remove(section);
         }

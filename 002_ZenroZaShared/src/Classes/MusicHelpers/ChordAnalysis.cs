@@ -89,31 +89,31 @@ namespace ZenroZa.Shared.Classes.MusicHelpers
 
             string[] notesToUse = GetNotesToUse(root);
 
-            var l = new List<string>(notesToUse.AsEnumerable());
-            int x = l.IndexOf(root);
+            var noteNames = new List<string>(notesToUse);
+            int rootIndex = noteNames.IndexOf(root);
 
-            RelativeMinor = l[(x - 3 < 0) ? x - 3 + 12 : x - 3];
+            RelativeMinor = noteNames[(rootIndex - 3 < 0) ? rootIndex - 3 + 12 : rootIndex - 3];
 
             // add chords
             chordsInKey.Add(root);
 
-            int secondXPos = (x + 2 >= 12) ? x + 2 - 12 : x + 2;
-            chordsInKey.Add(l[secondXPos] + "m");
+            int secondIndex = (rootIndex + 2 >= 12) ? rootIndex + 2 - 12 : rootIndex + 2;
+            chordsInKey.Add(noteNames[secondIndex] + "m");
 
-            int thirdXPos = (x + 4 >= 12) ? x + 4 - 12 : x + 4;
-            chordsInKey.Add(l[thirdXPos] + "m");
+            int thirdIndex = (rootIndex + 4 >= 12) ? rootIndex + 4 - 12 : rootIndex + 4;
+            chordsInKey.Add(noteNames[thirdIndex] + "m");
 
-            int fourthXPos = (x + 5 >= 12) ? x + 5 - 12 : x + 5;
-            chordsInKey.Add(l[fourthXPos]);
+            int fourthIndex = (rootIndex + 5 >= 12) ? rootIndex + 5 - 12 : rootIndex + 5;
+            chordsInKey.Add(noteNames[fourthIndex]);
 
-            int fifthXPos = (x + 7 >= 12) ? x + 7 - 12 : x + 7;
-            chordsInKey.Add(l[fifthXPos]);
+            int fifthIndex = (rootIndex + 7 >= 12) ? rootIndex + 7 - 12 : rootIndex + 7;
+            chordsInKey.Add(noteNames[fifthIndex]);
 
-            int sixthXPos = (x + 9 >= 12) ? x + 9 - 12 : x + 9;
-            chordsInKey.Add(l[sixthXPos] + "m");
+            int sixthIndex = (rootIndex + 9 >= 12) ? rootIndex + 9 - 12 : rootIndex + 9;
+            chordsInKey.Add(noteNames[sixthIndex] + "m");
 
-            int seventhXPos = (x + 11 >= 12) ? x + 11 - 12 : x + 11;
-            chordsInKey.Add(l[seventhXPos] + "dim");
+            int seventhIndex = (rootIndex + 11 >= 12) ? rootIndex + 11 - 12 : rootIndex + 11;
+            chordsInKey.Add(noteNames[seventhIndex] + "dim");
 
         }
 
