@@ -70,7 +70,7 @@ namespace ZenroZa.Shared.Classes.ChangeTracking
             ArrayList itemsBefore;
             CollectionItems.TryGetValue(sender, out itemsBefore);
             CollectionItems[sender] = new ArrayList((ICollection)sender);
-            IChange change = (IChange)Activator.CreateInstance(genericChange, new object[] { sender as System.Collections.ICollection, e, itemsBefore });
+            IChange change = (IChange)Activator.CreateInstance(genericChange, new object[] { sender, e, itemsBefore });
             ChangeTracker.TrackChange(change);
         }
     }

@@ -341,8 +341,7 @@ namespace ZenroZa.Shared.Classes.Conversion
         {
             XmlSerializer deserializer = new XmlSerializer(typeof(MusicLineData[]));
             StringReader reader = new StringReader(xml);
-            MusicLineData[] result = (MusicLineData[])deserializer.Deserialize(reader);
-            return result;
+            return (MusicLineData[])deserializer.Deserialize(reader);
         }
 
 
@@ -439,8 +438,7 @@ namespace ZenroZa.Shared.Classes.Conversion
 
                 if (chord != string.Empty)
                 {
-                    int p = i - chord.Length;
-                    newLine.AddChord(chord.Trim(), p);
+                    newLine.AddChord(chord, i - chord.Length);
                 }
             }
         }
@@ -531,8 +529,7 @@ namespace ZenroZa.Shared.Classes.Conversion
 
             // Drops the first chunk when the text starts with a header, because nothing was ever
             // added to it.
-            List<List<string>> retVal = result.Where(s => s.Count != 0).ToList();
-            return retVal;
+            return result.Where(s => s.Count != 0).ToList();
         }
 
         private static List<SongSection> SplitOnEmptyLines(this SongSection section)

@@ -20,9 +20,7 @@ namespace ZenroZa.Shared.Classes.Extensions
                 return attr.GetName();
             }
 
-            var val = item.ToString();
-
-            return val;
+            return item.ToString();
         }
     }
 }

@@ -144,8 +144,7 @@ namespace ZenroZa.Shared.Classes.MusicHelpers
             bool first = true;
             foreach (string chord in chords)
             {
-                string chordWithoutMaj = chord;
-                chordWithoutMaj = chordWithoutMaj.Replace("maj", string.Empty)
+                string chordWithoutMaj = chord.Replace("maj", string.Empty)
                     .Replace("add", string.Empty)
                     .Replace("sus", string.Empty)
                     .Replace("2", string.Empty)

@@ -146,7 +146,7 @@ namespace ZenroZa.Shared.Classes.SongObject
         /// </summary>
         public static SongEditObject FromSong(Song song)
         {
-            var result = new SongEditObject
+            return new SongEditObject
             {
                 SongID = song.SongID,
                 SongName = song.SongName,
@@ -155,8 +155,6 @@ namespace ZenroZa.Shared.Classes.SongObject
                 CCLI = song.CCLI,
                 Copyright = song.Copyright
             };
-
-            return result;
         }
 
         #endregion
@@ -189,21 +187,17 @@ namespace ZenroZa.Shared.Classes.SongObject
         /// </summary>
         public SongSection GetParent(SongLine line)
         {
-            var result = Sections.FirstOrDefault(s => s.Lines.Select(l => l.ID).Contains(line.ID));
-
-            return result;
+            return Sections.FirstOrDefault(s => s.Lines.Select(l => l.ID).Contains(line.ID));
         }
 
         public SongLine GetParent(Chord chord)
         {
-            var result = Sections.SelectMany(s => s.Lines).FirstOrDefault(l => l.Chords.Select(c => c.ID).Contains(chord.ID));
-
-            return result;
+            return Sections.SelectMany(s => s.Lines).FirstOrDefault(l => l.Chords.Select(c => c.ID).Contains(chord.ID));
         }
 
         public SongSection InsertSection(int index, SectionHeaderOption sectionHeader = SectionHeaderOption.Other)
         {
-            var section = (new SongSection { Header = sectionHeader });
+            var section = new SongSection { Header = sectionHeader };
             Sections.Insert(index, section);
 
             return section;
@@ -362,7 +356,7 @@ namespace ZenroZa.Shared.Classes.SongObject
 
         public Chord AddChord(string value, int position)
         {
-            var chord = (new Chord { Value = value, Position = position });
+            var chord = new Chord { Value = value, Position = position };
             Chords.Add(chord);
 
             return chord;
@@ -544,10 +538,8 @@ namespace ZenroZa.Shared.Classes.SongObject
             {
                 var relevantSections = Parent.Sections.Where(s => s.Header == Header).ToList();
 
-                var result = relevantSections.Count < 2 ? Header.ToDisplayString() :
+                return relevantSections.Count < 2 ? Header.ToDisplayString() :
                     string.Format("{0} {1}", Header.ToDisplayString(), relevantSections.IndexOf(this) + 1);
-
-                return result;
             }
         }
 
@@ -653,7 +645,7 @@ namespace ZenroZa.Shared.Classes.SongObject
 
         public SongLine InsertLine(int index, string lyrics = null)
         {
-            var line = (new SongLine { Lyrics = lyrics });
+            var line = new SongLine { Lyrics = lyrics };
             Lines.Insert(index, line);
 
             return line;
